@@ -62,7 +62,7 @@ public class Game : MonoBehaviour
 					pos = left + (i * ((right - left) / (leveldat[level].Length/2 - 1)));
 				}
 				int value = leveldat[level][i*2] - 3;
-				GameObject cur = (GameObject)Instantiate(pieces[value], new Vector3(0, pos, 0), Quaternion.identity);
+				GameObject cur = Instantiate(pieces[value], new Vector3(0, pos, 0), Quaternion.identity);
 				cur.transform.parent = transform;
 				cur.transform.rotation *= Quaternion.AngleAxis(Random.Range(0.0f, 360.0f), Vector3.forward);
 				cur.GetComponent<Rotate>().RPS = leveldat[level][i*2+1] / 10.0f;
@@ -86,7 +86,7 @@ public class Game : MonoBehaviour
 				}
 				int rot = Random.Range(2, 7 + (level - leveldat.Length));
 				float pos = left + i * ((right - left) / (num - 1));
-				GameObject cur = (GameObject)Instantiate(pieces[value], new Vector3(0, pos, 0), Quaternion.identity);
+				GameObject cur = Instantiate(pieces[value], new Vector3(0, pos, 0), Quaternion.identity);
 				cur.transform.parent = transform;
 				cur.transform.rotation *= Quaternion.AngleAxis(Random.Range(0.0f, 360.0f), Vector3.forward);
 				cur.GetComponent<Rotate>().RPS = rot / 10.0f;
